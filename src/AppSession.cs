@@ -4,6 +4,9 @@
  */
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
 
 namespace Obsalin;
 
@@ -14,6 +17,7 @@ public class AppSession
 	public string LastProcess { get; set; }
 	public string SearchKeyword { get; set; }
 	public string Category { get; set; }
+	public string TargetType { get; set; }
 	public int TargetLimit { get; set; }
 	public bool IsDebug { get; set; }
 	public bool IsLoadImage { get; set; }
@@ -39,6 +43,7 @@ public class AppSession
 		LastProcess = "";
 		SearchKeyword = "";
 		Category = "";
+		TargetType = "";
 		// Page and ScrollKe start at 1 and TargetLimit at 10, so a run with no further input has a
 		// limit of ten.
 		TargetLimit = 10;
@@ -71,5 +76,28 @@ public class AppSession
 		Results = results;
 		Logs = logs;
 		LastUpdate = DateTime.UtcNow;
+	}
+
+	private string FilePath => App.PathSessions + Code + ".json";
+
+	/// <summary>Writes the session to its tool's file under App.PathSessions.</summary>
+	public Task Save()
+	{
+		Directory.CreateDirectory(App.PathSessions);
+		File.WriteAllText(FilePath, JsonConvert.SerializeObject(this, Formatting.Indented));
+		return Task.CompletedTask;
+	}
+
+	public Task Delete()
+	{
+		File.Delete(FilePath);
+		return Task.CompletedTask;
+	}
+
+	/// <summary>Reads the saved session, if there is one, over this one's values.</summary>
+	public void Load()
+	{
+		if (File.Exists(FilePath))
+			JsonConvert.PopulateObject(File.ReadAllText(FilePath), this, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
 	}
 }

@@ -2,67 +2,13 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using Obsalin.Shared;
+using Z.ExtensionMethods;
 using Sunny.UI;
 
 namespace Obsalin;
 
 public partial class Frm900MdSetting : UIEditForm
 {
-    private AppSession Session;
-
-    private bool SdhInit = false;
-
-    private System.ComponentModel.IContainer components = null;
-    private UITabControl Tab1;
-    private TabPage TabOptions;
-    private TabPage TabFilters;
-    private UITextBox FilterUrls;
-    private UILabel LblFilterUrls;
-    private UILabel LblSecond1;
-    private UITextBox IntervalListMin;
-    private UILabel LblIntervalList;
-    private UILabel uiLabel11;
-    private UITextBox IntervalListMax;
-    private UILabel uiLabel7;
-    private UITextBox IntervalNextPageMax;
-    private UILabel LblSecond2;
-    private UITextBox IntervalNextPageMin;
-    private UILabel LblIntervalNextPage;
-    private UILabel uiLabel1;
-    private UITextBox IntervalDetailMax;
-    private UILabel LblSecond3;
-    private UITextBox IntervalDetailMin;
-    private UILabel LblIntervalDetail;
-    private UISymbolButton BtnReset;
-    private UITextBox Password;
-    private UILabel LblPassword;
-    private UITextBox Username;
-    private UILabel LblUsername;
-    private UILabel LblLogin;
-    private UILabel LblInterval;
-    private UILabel LblOptions;
-    private UICheckBox IsSaveOnlyHasPhone;
-    private UILabel FilterPhoneInitialInfo;
-    private UITextBox FilterPhoneInitial;
-    private UILabel LblPhoneFormat;
-    private UILabel LblFilterPhoneInitial;
-    private UIComboBox PhoneFormat;
-
-    public Frm900MdSetting(AppSession session)
-    {
-        InitializeComponent();
-
-        Session = session;
-
-        TabOptions.BackColor = BackColor;
-
-        TabFilters.BackColor = BackColor;
-
-        App.TranslateForms.Add(this);
-
-        TranslateForm();
-    }
     private void PhoneFormat_SelectedIndexChanged(object sender, EventArgs e)
     {
         Session.Cfg.PhoneFormat = PhoneFormat.Text;
@@ -70,14 +16,6 @@ public partial class Frm900MdSetting : UIEditForm
         if (SdhInit) SetFilterPhoneInitial();
     }
 
-    private void FrmBruneiclassifiedComSetting_Load(object sender, EventArgs e)
-    {
-        SetCfg(Session.Cfg);
-
-        SdhInit = true;
-
-        SetFilterPhoneInitial();
-    }
     private void BtnReset_Click(object sender, EventArgs e)
     {
         var cfg = new AppSettings();
@@ -176,7 +114,7 @@ public partial class Frm900MdSetting : UIEditForm
     
     public void TranslateForm()
     {
-        var t = CT.Current;
+        var t = BaseConfig<TranslationStrings>.Current;
 
         Text = t.Options;
         TabOptions.Text = t.Options;
@@ -195,6 +133,8 @@ public partial class Frm900MdSetting : UIEditForm
         LblSecond3.Text = t.Seconds;
         LblFilterUrls.Text = t.FilterBlockedUrls;
         BtnReset.Text = t.ResetDefault;
+        LblPhoneFormat.Text = t.PhoneFormat;
+        LblFilterPhoneInitial.Text = t.FilterPhoneInitial;
 
     }
 
@@ -218,7 +158,7 @@ public partial class Frm900MdSetting : UIEditForm
 
             if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
             {
-                strNumero = PhoneFormat.Text.GetBetween("NUMBER", ": Ex: ");
+                strNumero = PhoneFormat.Text.GetBetween("(", ")");
 
                 if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                 {
@@ -240,17 +180,8 @@ public partial class Frm900MdSetting : UIEditForm
             App.Debug($": {ex.Message}", "");
         }
 
-        FilterPhoneInitialInfo.Text = $"{strFormattedPhone}/{CT.Current.PhoneInitial}";
+        FilterPhoneInitialInfo.Text = $"{strFormattedPhone}/{BaseConfig<TranslationStrings>.Current.PhoneInitial}";
     }
     #endregion SetFilterPhoneInitial
     #endregion Properties
-
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && components != null)
-        {
-            components.Dispose();
-        }
-        base.Dispose(disposing);
-    }
 }

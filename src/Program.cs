@@ -1,3 +1,6 @@
+using System;
+using System.Windows.Forms;
+
 namespace Obsalin
 {
 	public class AppSettings
@@ -184,6 +187,17 @@ namespace Obsalin
 			this.IntervalDetailMin = 1;
 			this.IntervalDetailMax = 5;
 			this.FilterUrls = global::Module1.SERT("", 698707563 + 4);
+		}
+	}
+
+	public static class Program
+	{
+		/// <summary>Opens the tool as the suite's menu does: with the user's account and the menu itself.</summary>
+		[STAThread]
+		public static void Main()
+		{
+			Application.EnableVisualStyles();
+			Application.Run(new ScrapeForm(new Account { Code = "local", Id = 1 }, new SuiteMenu()));
 		}
 	}
 }

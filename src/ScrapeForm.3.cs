@@ -1,18 +1,7 @@
 using AngleSharp.Html;
 using AngleSharp.Html.Dom;
 using AngleSharp.Html.Parser;
-using Mapster;
 using Microsoft.CSharp.RuntimeBinder;
-using Microsoft.Web.WebView2.Core;
-using Obsalin.Domain.Entities;
-using Obsalin.Persistence;
-using Obsalin.Services.FaceBook;
-using Obsalin.Services.FaceBook.Domain;
-using Obsalin.Services.FaceBook.Domain.Accounts;
-using Obsalin.Services.FaceBook.Domain.Comments;
-using Obsalin.Services.FaceBook.Domain.Items;
-using Serenity.Data;
-using Serenity.Services;
 using Sunny.UI;
 using System;
 using System.Collections.Generic;
@@ -51,7 +40,7 @@ namespace Obsalin
             }
         }
 
-        public async void Start()
+        public override async void Start()
         {
             int retryCount = 0;
             try
@@ -60,6 +49,7 @@ namespace Obsalin
                 if (string.IsNullOrEmpty(((Control)SaveToList).Text))
                 {
                     ShowWarningDialog(Sunny.UI.BaseConfig<TranslationStrings>.Current.SelectListBeforeStart, false);
+                    Session.IsProcessing = false;
                     return;
                 }
 

@@ -1,9 +1,11 @@
 using System;
 using Sunny.UI;
 
+namespace Obsalin;
+
 public partial class ScrapeForm : FrmWithCallBack
 {
-    public override async void Start()
+    private async void AskToContinue()
     {
         BtnProses.Enabled
         = BtnActions.Enabled

@@ -1,7 +1,6 @@
 using AngleSharp.Html.Parser;
 using Newtonsoft.Json;
 using Sunny.UI;
-using Sunny.UI.Win32;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -105,7 +104,7 @@ namespace Obsalin
         private async void BtnAddList_Click(object sender, EventArgs e)
         {
             Log.Global("Add to List");
-            if (Session.Status == "\uC77C")
+            if (Session.LastProcess == "\uC9C4")
             {
                 if (StringHelper.IsNullOrWhiteSpace(Session.TargetType) == false)
                 {
@@ -113,11 +112,11 @@ namespace Obsalin
                     {
                         case "lst1":
                             {
-                                ProcessListLead(Session.DataList, "");
+                                ProcessListLead(Session.Results, "");
                                 break;
                             }
                     }
-                    int Count = Session.DataList.Count;
+                    int Count = Session.Results.Count;
                     AddLog(string.Format(Sunny.UI.BaseConfig<TranslationStrings>.Current.Sum10, Count), "", true);
                     if (Count > 0)
                     {
@@ -142,9 +141,18 @@ namespace Obsalin
         }
         private void MnClearCache_Click(object sender, EventArgs e)
         {
+            Driver?.DisposeAsync();
+            Browser?.DisposeBrowser();
+            if (System.IO.Directory.Exists(Browser.Cfg.SessionFolder))
+                System.IO.Directory.Delete(Browser.Cfg.SessionFolder, true);
+            SetupBrowser();
+            _ = Browser.InitBrowser();
         }
-        private void MnTest_Click(object sender, EventArgs e)
+        private async void MnTest_Click(object sender, EventArgs e)
         {
+            await Browser.GotoUrl(UrlUtama);
+            var Res = await Browser.IsIt(new[] { UrlUtama });
+            AddLog(Res == UrlUtama ? Sunny.UI.BaseConfig<TranslationStrings>.Current.TestPassed : Sunny.UI.BaseConfig<TranslationStrings>.Current.TestFailed, "", true);
         }
         private async void Category_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -154,8 +162,8 @@ namespace Obsalin
                 if (StringHelper.IsNumber(Category.SelectedValue) == false)
                 {
                     SaveSession();
-                    Session.Status = "\uC0C9";
-                    Session.Category = Category.SelectedIndex;
+                    Session.LastProcess = "\uC0C9";
+                    Session.Category = Category.Text;
                     SaveSettings();
                 }
             }
@@ -179,11 +187,13 @@ namespace Obsalin
         private void IsDebug_CheckedChanged(object sender, EventArgs e)
         {
             Session.IsDebug = IsDebug.Checked;
+            Log.IsDebug = IsDebug.Checked;
             if (Browser != null)
                 Browser.Cfg.IsDebug = IsDebug.Checked;
         }
         private void IsLoadImages_CheckedChanged(object sender, EventArgs e)
         {
+            Session.IsLoadImage = IsLoadImages.Checked;
             if (Browser != null)
                 Browser.Cfg.IsAllowImages = IsLoadImages.Checked;
         }
@@ -204,12 +214,42 @@ namespace Obsalin
         private async void OnBrowserReady()
         {
             Log.Global("\uBC20\uB97C\uC6B8" + " " + Session.Category);
+            if (IsLastSessionNotCompleted)
+                AskToContinue();
         }
         private async void OnDriverInitiated()
         {
+            Driver = Browser.Driver;
+            if (Session.IsProcessing)
+            {
+                BtnProses.Enabled = true;
+                Progres.Visible = true;
+                await Scrape();
+            }
+            ShowIdleState();
         }
         private void OnResponseFiltered(object sender, ObsalinEventArgs e)
         {
+            if (Session.IsProcessing == false || e.Url.Contains(UsersPath) == false)
+                return;
+            var User = JsonConvert.DeserializeObject<OlxUser>(e.Body).data;
+            var Address = User.showroom_address;
+            var Lead = new Lead
+            {
+                Id = User.id,
+                Name = User.name,
+                Phone = FormatPhone(User.phone),
+                Address = Address == null ? "" : string.Join(", ", new[] { Address.addressLine1, Address.addressLine2, Address.locality, Address.city, Address.state, Address.Pincode }.Where(a => StringHelper.IsNullOrWhiteSpace(a) == false)),
+                Url = e.Url
+            };
+            if (Session.Cfg.IsSaveOnlyHasPhone && User.has_phone == false || IsPhoneInitialAllowed(Lead.Phone) == false)
+            {
+                Log.Debug(string.Format(Sunny.UI.BaseConfig<TranslationStrings>.Current.LeadSkipped, Lead.Name));
+                return;
+            }
+            Result.Datas.Add(Lead);
+            Result.AdaPerubahan = true;
+            AddLog(string.Format(Sunny.UI.BaseConfig<TranslationStrings>.Current.LeadFound, Lead.Name, Lead.Phone), "", true);
         }
         private void OnResultOpenUrl(object sender, string e)
         {
@@ -270,15 +310,17 @@ namespace Obsalin
         private async void StartScrape()
         {
             Log.Global("");
-            if (Session.Status != "\uC9C4")
+            if (Session.LastProcess != "\uC9C4")
             {
                 AddLog(Sunny.UI.BaseConfig<TranslationStrings>.Current.StartByUser, "", true);
                 await LoadOtherSetting();
-                Session = new AppSession()
+                Session = new AppSession(ToolCode, ToolName, Session.Cfg)
                 {
                     IsProcessing = true,
                     IsDebug = IsDebug.Checked,
-                    Category = Category.SelectedIndex,
+                    Category = Category.Text,
+                    Results = Result.Datas,
+                    Logs = Log.Datas,
                     TargetLimit = Convert.ToInt32(LimitResults.Text),
                     TargetType = "lst1"
                 };
@@ -297,26 +339,32 @@ namespace Obsalin
         }
         public async void SaveSession(bool SaveData = false)
         {
-            Session.LstStr = LstStr;
-            Session.Category = Category.SelectedIndex;
-            Session.Status = Session.IsProcessing == true ? "\uC5D0\uC584" : "\uC9C4";
+            Session.Category = Category.Text;
+            Session.LastProcess = Session.IsProcessing == true ? "\uC5D0\uC584" : "\uC9C4";
             if (SaveData)
-                Session.DataList = Result.DataList;
+                Session.SetData(Result.Datas, Log.Datas);
             await Session.Save();
         }
         public async void SaveToMyObsaLin()
         {
             Log.Global("");
+            var Leads = Result.Datas.Where(l => l.IsSaved == false).ToList();
+            if (Leads.Count > 0)
+                SaveLeads(Session.ListIds, Leads);
         }
         public async Task SetDataList(bool CallFromRefresh = false)
         {
             var StepInt32 = 0;
-            int CountNew = Session.DataList.Count + CountNewMessage;
+            int CountNew = Session.Results.Count + CountNewMessage;
             var SingleSelect = false;
             try
             {
                 StepInt32 = 1;
+                var Lists = App.Lists.GetLists();
                 StepInt32 = 2;
+                SaveToList.Nodes.Clear();
+                foreach (var List in Lists)
+                    SaveToList.Nodes.Add(new TreeNode(List.Name) { Name = List.Id, Checked = Session.ListIds.Contains(List.Id) });
                 if (SingleSelect)
                 {
                     Result.LoadFromSession("", CountNew, CallFromRefresh);
@@ -334,24 +382,22 @@ namespace Obsalin
                 AddLog(Message, LogSource, true);
             }
         }
-        public async void Start()
+        private async Task Scrape()
         {
-            if (Session.Category == -1)
+            if (StringHelper.IsNullOrWhiteSpace(GetCategoryId(Session.Category)))
             {
                 AddLog(Sunny.UI.BaseConfig<TranslationStrings>.Current.LoadCategoriesFirst, "", true);
             }
             else
             {
-                timerSaveToDb.Elapsed += OnTimerSaveToDb;
                 timerSaveToDb.Start();
                 var CategoryId = GetCategoryId(Session.Category);
                 var CategoryText = GetCategoryText(Session.Category);
-                if (Session.Status != "\uC0C9")
+                if (Session.LastProcess != "\uC0C9")
                 {
                     await Session.Delete();
                     await Session.Save();
                 }
-                SetupBrowser();
                 try
                 {
                     AddLog(Sunny.UI.BaseConfig<TranslationStrings>.Current.PleaseWatForLogin, "", true);
@@ -365,45 +411,28 @@ namespace Obsalin
                     if (Res != UrlUtama + Module1.SERT("琦", 41186313) + CategoryId)
                         await Browser.GotoUrl(UrlUtama + Module1.SERT("琦", 41186313) + CategoryId);
                     Progres.Minimum = 0;
-                    Progres.Value = 0;
                     Progres.Maximum = Session.TargetLimit;
+                    Progres.Value = Result.Datas.Count;
                     Waiting.Visible = true;
-                    for (var i = 0; i <= Session.TargetLimit;)
+                    for (var i = Result.Datas.Count; i < Session.TargetLimit;)
                     {
                         if (Session.IsProcessing == false)
                             break;
                         Log.Global(StringHelper.Concat("", i, "", CountNewMessage));
-                        LstStr.Add(Result.GetString("F"));
-                        LstStr.Add(Result.GetString("K"));
-                        LstStr.Add(Result.GetString("P"));
-                        LstStr.Add(Result.GetString("]"));
-                        LstStr.Add(Result.GetString("c"));
-                        LstStr.Add(Result.GetString("g"));
-                        LstStr.Add(Result.GetString("j"));
-                        LstStr.Add(Result.GetString("o"));
-                        LstStr.Add(Result.GetString("t"));
-                        LstStr.Add(Result.GetString("y"));
-                        LstStr.Add(Result.GetString("~"));
-                        LstStr.Add(Result.GetString("\u0083"));
-                        LstStr.Add(Result.GetString("\u0088"));
-                        DataItem Item = new DataItem()
+                        var Target = Session.Targets.FirstOrDefault(t => t.IsDone == false);
+                        if (Target == null)
                         {
-                            Image = Result.GetImage("F"),
-                            No = Result.GetString("K"),
-                            Category = CategoryText,
-                            Text = Result.GetString("j"),
-                            NameEmployees = Result.GetString("o"),
-                            Title = Result.GetString("y"),
-                            PostedAt = Result.GetString("~"),
-                            ResponseLimitDays = Result.GetString("\u0083"),
-                            HighLightDetail = Result.GetString("\u0088")
-                        };
-                        Session.DataList.Add(Item);
+                            if (await GetTargets(CategoryId) == false)
+                                break;
+                            continue;
+                        }
+                        await Task.Delay(Interval(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax));
+                        await Browser.NavigateAndWaitAsync(UrlUtama + UsersPath + Target.UserId, 30000);
+                        Target.IsDone = true;
+                        i = Result.Datas.Count;
                         Progres.Value = i;
-                        Session.Status = "\uC0C9";
-                        Progres.Value = i;
+                        Session.LastProcess = "\uC0C9";
                         timerSaveSetting.Enabled = true;
-                        i += 1;
                     }
                     Waiting.Visible = false;
                     timerSaveToDb.Stop();
@@ -422,7 +451,7 @@ namespace Obsalin
                 {
                     AddLog(Sunny.UI.BaseConfig<TranslationStrings>.Current.Completed, "", true);
                     Session.IsProcessing = false;
-                    Session.Status = "\uC9C4";
+                    Session.LastProcess = "\uC9C4";
                     SaveSession();
                     SaveSettings();
                 }
