@@ -36,6 +36,7 @@ namespace Obsalin
             timerSaveToDb.SynchronizingObject = timerSaveSetting.SynchronizingObject = this;
             timerSaveToDb.Elapsed += OnTimerSaveToDb;
             timerSaveSetting.Elapsed += (s, e) => SaveSession();
+            FormClosing += (s, e) => SaveSettings();
             Category.Items.Add(BaseConfig<TranslationStrings>.Current.SelectCategory);
             Category.Items.AddRange(Categories.Select(c => c[0]).ToArray());
             SetupBrowser();
