@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Sunny.UI;
+using static Obsalin.ControlHelper;
 
 namespace Obsalin
 {
@@ -8,12 +9,6 @@ namespace Obsalin
     {
         private void InitializeComponent()
         {
-            T At<T>(Control parent, T control, int x, int y, int width) where T : Control
-            {
-                control.SetBounds(x, y, width, control.Height);
-                parent.Controls.Add(control);
-                return control;
-            }
             components = new System.ComponentModel.Container();
             Tab1 = new UITabControl { Dock = DockStyle.Fill };
             TabOptions = new TabPage();

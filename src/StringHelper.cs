@@ -35,4 +35,15 @@ namespace Obsalin
             }
         }
     }
+
+    public static class ControlHelper
+    {
+        /// <summary>Places the control in the parent at x, y with the width given and its own height.</summary>
+        public static T At<T>(Control parent, T control, int x, int y, int width) where T : Control
+        {
+            control.SetBounds(x, y, width, control.Height);
+            parent.Controls.Add(control);
+            return control;
+        }
+    }
 }

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Obsalin;
+using Sunny.UI;
 using System.Diagnostics;
 using Xunit;
 
@@ -18,6 +19,8 @@ namespace Tests
     public static class Ui
     {
         private static Control Host;
+
+        public static TranslationStrings T => BaseConfig<TranslationStrings>.Current;
 
         static Ui()
         {
@@ -112,6 +115,20 @@ namespace Tests
             cfg.IntervalListMin = cfg.IntervalListMax = cfg.IntervalNextPageMin = cfg.IntervalNextPageMax = cfg.IntervalDetailMin = cfg.IntervalDetailMax = 0;
             cfg.FilterPhoneInitial = "";
             cfg.PhoneFormat = "Local (0) Ex: 09845011223";
+        }
+
+        /// <summary>Opens the tool, runs the category up to the limit with quick settings and waits for the run's end.</summary>
+        public ScrapeForm Run(int category, int limit, Action<AppSettings> settings = null)
+        {
+            Open();
+            Ui.Do(() =>
+            {
+                Quick();
+                settings?.Invoke(Session.Cfg);
+                StartRun(category, limit);
+            });
+            Ui.WaitFor(() => Logged(Ui.T.Completed));
+            return Form;
         }
 
         /// <summary>Picks the category, ticks the first list, sets the limit and presses Start.</summary>

@@ -2,26 +2,18 @@ using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Obsalin;
-using Sunny.UI;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
     public class ListTests
     {
-        private static TranslationStrings T => BaseConfig<TranslationStrings>.Current;
-
         [Fact]
         public void ARunSavesItsLeadsIntoTheTickedListThenAddToListIgnoresOrUpdatesThem()
         {
             using var env = new Env();
-            var form = env.Open();
-            Ui.Do(() =>
-            {
-                env.Quick();
-                env.StartRun(1, 3);
-            });
-            Ui.WaitFor(() => env.Logged(T.Completed));
+            var form = env.Run(1, 3);
             var lists = JArray.Parse(File.ReadAllText(App.ListsFile));
             Assert.Equal(new[] { "Asha Menon", "Ravi Kumar", "Meera Nair" }, lists[0]["Leads"].Select(l => (string)l["Name"]));
             Assert.Empty(lists[1]["Leads"]);

@@ -3,13 +3,12 @@ using System.Windows.Forms;
 using Obsalin;
 using Sunny.UI;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
     public class RunTests
     {
-        private static TranslationStrings T => BaseConfig<TranslationStrings>.Current;
-
         [Fact]
         public void PickingACategoryShowsItsListingAndKeepsTheChoice()
         {
@@ -24,13 +23,7 @@ namespace Tests
         public void ARunFillsTheResultsUpToTheLimit()
         {
             using var env = new Env();
-            var form = env.Open();
-            Ui.Do(() =>
-            {
-                env.Quick();
-                env.StartRun(1, 3);
-            });
-            Ui.WaitFor(() => env.Logged(T.Completed));
+            var form = env.Run(1, 3);
             Ui.Do(() =>
             {
                 Assert.Equal(new[] { "Asha Menon|09845011223|12 Lake Road, Kochi, Kerala, 682001", "Ravi Kumar||", "Meera Nair|08123456789|4 Hill Street, Block B, Pune, Maharashtra" },
@@ -45,16 +38,12 @@ namespace Tests
         public void ThePhoneRulesKeepOnlyMatchingFormattedPhonesUntilThePagesRunOut()
         {
             using var env = new Env();
-            env.Open();
-            Ui.Do(() =>
+            env.Run(1, 50, cfg =>
             {
-                env.Quick();
-                env.Session.Cfg.IsSaveOnlyHasPhone = true;
-                env.Session.Cfg.FilterPhoneInitial = "9;8";
-                env.Session.Cfg.PhoneFormat = "International (+91) Ex: +919845011223";
-                env.StartRun(1, 50);
+                cfg.IsSaveOnlyHasPhone = true;
+                cfg.FilterPhoneInitial = "9;8";
+                cfg.PhoneFormat = "International (+91) Ex: +919845011223";
             });
-            Ui.WaitFor(() => env.Logged(T.Completed));
             Ui.Do(() =>
             {
                 Assert.Equal(new[] { "Asha Menon +919845011223", "Meera Nair +918123456789" }, env.Result.Datas.Select(l => l.Name + " " + l.Phone));

@@ -4,24 +4,17 @@ using MiniExcelLibs;
 using Obsalin;
 using Sunny.UI;
 using Xunit;
+using static Tests.Ui;
 
 namespace Tests
 {
     public class SessionTests
     {
-        private static TranslationStrings T => BaseConfig<TranslationStrings>.Current;
-
         [Fact]
         public void AnUnfinishedRunIsOfferedAtStartAndGoesOnFromItsSavedPage()
         {
             using var env = new Env();
-            env.Open();
-            Ui.Do(() =>
-            {
-                env.Quick();
-                env.StartRun(1, 2);
-            });
-            Ui.WaitFor(() => env.Logged(T.Completed));
+            env.Run(1, 2);
             Ui.Do(() =>
             {
                 env.Session.IsProcessing = true;
@@ -48,13 +41,8 @@ namespace Tests
         public void ExportWritesEveryResultUnderAHeaderRow()
         {
             using var env = new Env();
-            var form = env.Open();
-            Ui.Do(() =>
-            {
-                env.Quick();
-                env.StartRun(1, 3);
-            });
-            Ui.WaitFor(() => env.Logged(T.Completed) && form.BtnExportToExcel.Visible);
+            var form = env.Run(1, 3);
+            Ui.WaitFor(() => form.BtnExportToExcel.Visible);
             Ui.Do(() => form.BtnExportToExcel.PerformClick());
             var file = Directory.GetFiles(Path.Combine(env.Dir, "exports"), "*.xlsx").Single();
             Assert.True(Ui.Run(() => env.Logged(string.Format(T.ExportedTo, file))));
