@@ -45,18 +45,14 @@ namespace Obsalin
         {
             Cfg = cfg;
             WebView.ResponseReceived += (url, body) => ResponseFiltered?.Invoke(this, new ObsalinEventArgs { Url = url, Body = body });
-            if (cfg.AutoInitBrowser) _ = InitBrowser();
         }
 
         public async Task<bool> InitBrowser()
         {
-            if (Cfg.DeleteFolderBeforeStart && Directory.Exists(Cfg.SessionFolder))
-                Directory.Delete(Cfg.SessionFolder, true);
             WebView.UserDataFolder = Directory.CreateDirectory(Cfg.SessionFolder).FullName;
             BrowserInitiated?.Invoke();
             var loaded = await GotoUrl();
             BrowserReady?.Invoke();
-            if (Cfg.AutoInitDriver) await InitDriver("");
             return loaded;
         }
 

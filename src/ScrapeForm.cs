@@ -240,7 +240,7 @@ namespace Obsalin
                 Name = User.name,
                 Phone = FormatPhone(User.phone),
                 Address = Address == null ? "" : string.Join(", ", new[] { Address.addressLine1, Address.addressLine2, Address.locality, Address.city, Address.state, Address.Pincode }.Where(a => StringHelper.IsNullOrWhiteSpace(a) == false)),
-                Url = e.Url
+                Url = Session.Targets.FirstOrDefault(t => t.UserId == User.id.ToString())?.Url
             };
             if (Session.Cfg.IsSaveOnlyHasPhone && User.has_phone == false || IsPhoneInitialAllowed(Lead.Phone) == false)
             {

@@ -28,6 +28,7 @@ namespace Tests
             {
                 Assert.Equal(new[] { "Asha Menon|09845011223|12 Lake Road, Kochi, Kerala, 682001", "Ravi Kumar||", "Meera Nair|08123456789|4 Hill Street, Block B, Pune, Maharashtra" },
                     env.Result.Datas.Select(l => $"{l.Name}|{l.Phone}|{l.Address}"));
+                Assert.EndsWith("/item/101", env.Result.Datas[0].Url);
                 Assert.Equal(3, form.Progres.Value);
                 Assert.True(form.BtnProses.Enabled && form.Category.Enabled);
                 Assert.Equal(T.Start, form.BtnProses.Text);
