@@ -73,11 +73,12 @@ public partial class Frm900MdSetting : UIEditForm
 
             Session.Cfg.FilterUrls = FilterUrls.Text;
 
-            Session.LastUpdate = DateTime.Now;
+            Session.LastUpdate = DateTime.UtcNow;
         }
         catch (Exception ex)
         {
             App.Debug($"{line}: {ex.Message}", "");
+            DialogResult = DialogResult.None;
         }
     }
     private void FilterPhoneInitial_TextChanged(object sender, EventArgs e)

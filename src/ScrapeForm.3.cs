@@ -78,7 +78,7 @@ namespace Obsalin
 
                 Session.SearchKeyword = "";
                 Session.Category = ((Control)Category).Text;
-                Session.TargetLimit = Convert.ToInt32(((Control)LimitResults).Text);
+                Session.TargetLimit = int.TryParse(((Control)LimitResults).Text, out limitValue) ? limitValue : 0;
                 Session.ListIds = ((IEnumerable<TreeNode>)TreeviewHelper.Descendants((TreeNodeCollection)SaveToList.Nodes))
                     .Where<TreeNode>((Func<TreeNode, bool>)(n => n.Checked))
                     .Select<TreeNode, string>((Func<TreeNode, string>)(n => n.Name))
@@ -109,7 +109,7 @@ namespace Obsalin
 
                 retryCount = 5;
                 timerSaveSetting.Enabled = timerSaveToDb.Enabled = true;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
                 SaveSession(false);
 
                 retryCount = 6;

@@ -78,7 +78,7 @@ public partial class ScrapeForm : FrmWithCallBack
             string? eu = Session.Cfg.FilterUrls;
             if (fu != eu)
             {
-                Driver?.DisposeAsync();
+                if (Driver != null) await Driver.DisposeAsync();
                 Browser?.DisposeBrowser();
                 SetupBrowser();
                 await Browser.InitBrowser();

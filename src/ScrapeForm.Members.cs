@@ -41,6 +41,7 @@ namespace Obsalin
             Category.Items.AddRange(Categories.Select(c => c[0]).ToArray());
             SetupBrowser();
             LoadOtherSetting();
+            LimitResults.Text = Session.TargetLimit.ToString();
             App.TranslateForms.Add(this);
             TranslateForm();
         }
@@ -77,7 +78,6 @@ namespace Obsalin
         private Task LoadOtherSetting()
         {
             Category.SelectedIndex = Math.Max(0, Category.FindStringExact(Session.Category));
-            LimitResults.Text = Session.TargetLimit.ToString();
             IsDebug.Checked = Session.IsDebug;
             IsLoadImages.Checked = Session.IsLoadImage;
             return Task.CompletedTask;

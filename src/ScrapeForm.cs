@@ -207,8 +207,9 @@ namespace Obsalin
             {
                 base.Invoke(new Action(ApplyFilterUrls));
             }
-            catch
+            catch (Exception ex)
             {
+                AddLog(ex.Message, "\u274C", true);
             }
         }
         private async void OnBrowserReady()
@@ -321,7 +322,7 @@ namespace Obsalin
                     Category = Category.Text,
                     Results = Result.Datas,
                     Logs = Log.Datas,
-                    TargetLimit = Convert.ToInt32(LimitResults.Text),
+                    TargetLimit = int.TryParse(LimitResults.Text, out var Limit) ? Limit : 0,
                     TargetType = "lst1"
                 };
                 SaveSession();

@@ -41,7 +41,17 @@ namespace Sunny.UI
         protected UISymbolButton btnOK = new UISymbolButton { Text = "OK", Dock = DockStyle.Right };
         protected UISymbolButton btnCancel = new UISymbolButton { Text = "Cancel", Dock = DockStyle.Right };
 
-        public bool IsOK { get; private set; }
+        private bool OkPending;
+
+        public bool IsOK => DialogResult == DialogResult.OK;
+
+        /// <summary>OK closes the form once the click is handled, unless a handler sets None meanwhile
+        /// (Mono's Form would close at once on OK).</summary>
+        public new DialogResult DialogResult
+        {
+            get => base.DialogResult;
+            set { OkPending = false; base.DialogResult = value; }
+        }
 
         public UIEditForm()
         {
@@ -49,7 +59,11 @@ namespace Sunny.UI
             bar.Controls.Add(btnOK);
             bar.Controls.Add(btnCancel);
             Controls.Add(bar);
-            btnOK.Click += (s, e) => { IsOK = true; DialogResult = DialogResult.OK; };
+            btnOK.Click += (s, e) =>
+            {
+                OkPending = true;
+                BeginInvoke(new System.Action(() => { if (OkPending) DialogResult = DialogResult.OK; }));
+            };
             btnCancel.Click += (s, e) => DialogResult = DialogResult.Cancel;
         }
     }

@@ -132,7 +132,7 @@ namespace Tests
         }
 
         /// <summary>Picks the category, ticks the first list, sets the limit and presses Start.</summary>
-        public void StartRun(int category, int limit)
+        public void StartRun(int category, object limit)
         {
             Form.Category.SelectedIndex = category;
             Form.SaveToList.Nodes[0].Checked = true;

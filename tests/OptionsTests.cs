@@ -29,6 +29,12 @@ namespace Tests
             {
                 Field<UITextBox>(dialog, "Password").Text = "s3cret";
                 Field<UITextBox>(dialog, "FilterUrls").Text = "item/|";
+                Field<UITextBox>(dialog, "IntervalListMin").Text = "x";
+                Field<UISymbolButton>(dialog, "btnOK").PerformClick();
+            });
+            Assert.False(Ui.Run(() => dialog.IsOK));
+            Ui.Do(() =>
+            {
                 Field<UITextBox>(dialog, "IntervalListMin").Text = "2";
                 Field<UITextBox>(dialog, "FilterPhoneInitial").Text = "5";
                 Field<UISymbolButton>(dialog, "btnOK").PerformClick();

@@ -70,6 +70,24 @@ namespace Tests
         }
 
         [Fact]
+        public void TheWordForNoLimitMeansAThousandAndOtherTextNoLeads()
+        {
+            using var env = new Env();
+            var form = env.Open();
+            foreach (var (category, limit, expected) in new[] { (1, "\uBB34\uD55C", 1000), (2, "abc", 0) })
+            {
+                Ui.Do(() =>
+                {
+                    env.Quick();
+                    env.StartRun(category, limit);
+                });
+                Ui.WaitFor(() => env.Logged(T.Completed) && form.BtnProses.Enabled);
+                Assert.Equal(expected, Ui.Run(() => env.Session.TargetLimit));
+            }
+            Assert.Empty(Ui.Run(() => env.Result.Datas));
+        }
+
+        [Fact]
         public void StopEndsARunEarly()
         {
             using var env = new Env();
