@@ -32,7 +32,7 @@ namespace Obsalin
                 }
 
                 retryCount = 3;
-                var hasilinitbrowsernew = await Browser.InitBrowser();
+                await Browser.InitBrowser();
             }
             catch (Exception lastException)
             {
@@ -46,7 +46,7 @@ namespace Obsalin
             try
             {
                 retryCount = 1;
-                if (string.IsNullOrEmpty(((Control)SaveToList).Text))
+                if (string.IsNullOrEmpty(SaveToList.Text))
                 {
                     ShowWarningDialog(Sunny.UI.BaseConfig<TranslationStrings>.Current.SelectListBeforeStart, false);
                     Session.IsProcessing = false;
@@ -54,13 +54,13 @@ namespace Obsalin
                 }
 
                 retryCount = 2;
-                ((Control)BtnProses).Enabled = false;
+                BtnProses.Enabled = false;
 
                 retryCount = 3;
-                Session.Category = ((Control)Category).Text;
-                Session.TargetLimit = int.TryParse(((Control)LimitResults).Text, out var limitValue) ? limitValue : 0;
-                Session.IsDebug = (IsDebug).Checked;
-                Session.IsLoadImage = (IsLoadImages).Checked;
+                Session.Category = Category.Text;
+                Session.TargetLimit = int.TryParse(LimitResults.Text, out var limitValue) ? limitValue : 0;
+                Session.IsDebug = IsDebug.Checked;
+                Session.IsLoadImage = IsLoadImages.Checked;
 
                 retryCount = 4;
                 Session.LastProcess = "";
@@ -73,38 +73,38 @@ namespace Obsalin
                 Result.ClearData();
                 Session.Targets.Clear();
 
-                if (((Control)LimitResults).Text == "무한")
+                if (LimitResults.Text == "무한")
                     LimitResults.Text = "1000";
 
                 Session.SearchKeyword = "";
-                Session.Category = ((Control)Category).Text;
-                Session.TargetLimit = int.TryParse(((Control)LimitResults).Text, out limitValue) ? limitValue : 0;
-                Session.ListIds = ((IEnumerable<TreeNode>)TreeviewHelper.Descendants((TreeNodeCollection)SaveToList.Nodes))
-                    .Where<TreeNode>((Func<TreeNode, bool>)(n => n.Checked))
-                    .Select<TreeNode, string>((Func<TreeNode, string>)(n => n.Name))
-                    .ToList<string>();
-                Session.ListIdsStr = ((IEnumerable<TreeNode>)TreeviewHelper.Descendants((TreeNodeCollection)SaveToList.Nodes))
-                    .Where<TreeNode>((Func<TreeNode, bool>)(n => n.Checked))
-                    .Select<TreeNode, string>((Func<TreeNode, string>)(n => n.Text))
-                    .ToList<string>();
+                Session.Category = Category.Text;
+                Session.TargetLimit = int.TryParse(LimitResults.Text, out limitValue) ? limitValue : 0;
+                Session.ListIds = TreeviewHelper.Descendants(SaveToList.Nodes)
+                    .Where(n => n.Checked)
+                    .Select(n => n.Name)
+                    .ToList();
+                Session.ListIdsStr = TreeviewHelper.Descendants(SaveToList.Nodes)
+                    .Where(n => n.Checked)
+                    .Select(n => n.Text)
+                    .ToList();
 
 
-                Session.IsDebug = (IsDebug).Checked;
+                Session.IsDebug = IsDebug.Checked;
 
-                ((Control)Category).Enabled =
-                    ((Control)LimitResults).Enabled =
-                        ((Control)SaveToList).Enabled =
-                            ((Control)BtnAddList).Enabled =
-                                ((Control)BtnRefreshList).Enabled =
-                                    ((Control)BtnOtherOptions).Enabled =
-                                        ((Control)BtnActions).Enabled = false;
-                ((Control)Progres).Visible = false;
-                ((Control)BtnExportToExcel).Visible = Result.Datas.Count > 0;
+                Category.Enabled =
+                    LimitResults.Enabled =
+                        SaveToList.Enabled =
+                            BtnAddList.Enabled =
+                                BtnRefreshList.Enabled =
+                                    BtnOtherOptions.Enabled =
+                                        BtnActions.Enabled = false;
+                Progres.Visible = false;
+                BtnExportToExcel.Visible = Result.Datas.Count > 0;
                 Session.Page = 1;
                 Session.ScrollKe = 1;
                 Session.IsProcessing = true;
                 Session.IsStopScroll = false;
-                ((Control)BtnProses).Text = Sunny.UI.BaseConfig<TranslationStrings>.Current.Stop;
+                BtnProses.Text = Sunny.UI.BaseConfig<TranslationStrings>.Current.Stop;
                 Session.JmlInsert = Session.JmlUpdate = Session.JmlIgnored = 0;
 
                 retryCount = 5;
