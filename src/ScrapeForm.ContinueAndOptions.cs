@@ -17,13 +17,13 @@ public partial class ScrapeForm : FrmWithCallBack
         {
             IsLastSessionNotCompleted = false;
 
-            bool dm = ShowAskDialog("\u2754"
+            bool isContinue = ShowAskDialog("\u2754"
                 , BaseConfig<TranslationStrings>.Current.SessionNotCompleted.Replace("=TOOL", ToolName)
                 , UIStyle.Orange, true);
 
-            BtnContinue.Visible = dm;
+            BtnContinue.Visible = isContinue;
 
-            if (dm)
+            if (isContinue)
             {
                 Log.Datas = Session.Logs;
                 Log.AdaPerubahan = true;
