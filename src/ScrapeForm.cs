@@ -134,7 +134,7 @@ namespace Obsalin
         }
         private void BtnActions_Click(object sender, EventArgs e)
         {
-            BtnActions.ShowContextMenuStrip((ContextMenuStrip)MnActions, 0, BtnActions.Height);
+            BtnActions.ShowContextMenuStrip(MnActions, 0, BtnActions.Height);
         }
         private async void BtnOtherOptions_Click(object sender, EventArgs e)
         {
@@ -403,7 +403,7 @@ namespace Obsalin
                 {
                     AddLog(Sunny.UI.BaseConfig<TranslationStrings>.Current.PleaseWatForLogin, "", true);
                     Session.IsProcessing = true;
-                    var StepNavigation = await Browser.GotoUrl();
+                    await Browser.GotoUrl();
                     AddLog(Sunny.UI.BaseConfig<TranslationStrings>.Current.PleaseLogin, "", true);
                     while (Browser.IsLoaded == false)
                         await Task.Delay(1000);
